@@ -1,0 +1,33 @@
+using Qarth;
+
+namespace SydaTia.Game
+{
+    public class TaskHandler_CheckUpgrade : TaskHandler
+    {
+        protected override void RegisterEvent()
+        {
+            m_EventId = EventID.OnCoreLvlAdd;
+            base.RegisterEvent();
+        }
+
+        protected override void LoadCurrentNum()
+        {
+            // Progress is the current core level, so it counts levels reached before the task
+            // existed.
+            m_Data.current = (int)DataClassHandler<GameData>.data.coreData.coreLvl;
+        }
+
+        protected override void OnEventTrigger(int key, params object[] param)
+        {
+            // The trigger is sent before the count increases, so listeners see the value from
+            // before the update.
+            base.OnEventTrigger(key, param);
+            var v = 0;
+            if (param != null && param.Length > 0)
+            {
+                int.TryParse(param[0].ToString(), out v);
+            }
+            m_Data.AddCurrent(v);
+        }
+    }
+}
