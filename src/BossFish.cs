@@ -50,6 +50,11 @@ namespace SydaTia.Game
 		public override void Tick(float dt)
 		{
 			base.Tick(dt);
+			// A lifted knife has left the boss too, so the next touch counts as a fresh hit.
+			if (m_Knife != null && !m_Knife.IsDraw)
+			{
+				m_IsHited = false;
+			}
 		}
 
 		protected override void OnKnifeHit()

@@ -28,8 +28,8 @@ namespace SydaTia.Game
 		{
 			// Cleared before removal so the crate no longer counts as in the water.
 			isUnderWater = false;
-			TMonoSingleton<FishMgr> .S.RemoveEntity<Box> (this);
 			TMonoSingleton<EffectControl>.S.PlayWaterEffect (m_Model.TrsModel.position, 0.5f);
+			TMonoSingleton<FishMgr> .S.RemoveEntity<Box> (this);
 			Debug.LogError ("Get Box");
 			EventSystem.S.Send (EventID.OnBoxAdd, BoxTypeEnum.Coin);
 		}

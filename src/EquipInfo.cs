@@ -38,7 +38,7 @@ namespace SydaTia.Game
 			var skillList = data.SkillList;
 			for (int i = skillList.Count - 1; i >= 0; i--) {
 				if (skillList [i] == skillId) {
-					return data.SkillBaseList [i] + data.skillAddVal [i] * (level - 1);
+					return data.SkillBaseList [i] + data.SkillAddList [i] * (level - 1);
 				}
 			}
 			Log.w ("Skill Not found");

@@ -140,5 +140,22 @@ namespace SydaTia.Game
     public class GameplayRoot : MonoBehaviour
     {
         bool m_IsGame = false;
+
+        /// <summary>
+        /// Loads every table, brings up the camera rig, then starts the gameplay.
+        /// </summary>
+        void Start()
+        {
+            TableLoader.Load(TDLanguageTable.metaData, TDConstTable.metaData, TDPurchaseTable.metaData,
+                TDCarrierTable.metaData, TDCrewTable.metaData, TDEffectTable.metaData, TDEquipmentTable.metaData,
+                TDFishTable.metaData, TDMapTable.metaData, TDQuestTable.metaData, TDUpgradeDataTable.metaData,
+                TDUpgradeItemTable.metaData);
+            TDQuestTable.InitQuest();
+            TDUpgradeDataTable.InitData();
+            TDUpgradeItemTable.InitItems();
+            TMonoSingleton<GameCamMgr>.S.SetFollowState(false);
+            TMonoSingleton<GameplayMgr>.S.InitGameplay();
+            m_IsGame = true;
+        }
     }
 }

@@ -41,7 +41,12 @@ namespace SydaTia.Game
 
         void UpdateUI(CrewInfo info)
         {
-
+            // The icon is looked up through the gaming panel, as GamingInfoItemBase does.
+            var panel = TMonoSingleton<UIMgr>.S.FindPanel(UIID.GamingPanel);
+            if (panel != null && info != null)
+            {
+                iconImage.sprite = panel.FindSprite(info.GetData().crewIcon, true);
+            }
         }
     }
 }

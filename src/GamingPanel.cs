@@ -166,7 +166,7 @@ namespace SydaTia.Game
             for (int i = 0; i < m_EquipIcons.Length; i++)
             {
                 m_EquipIcons[i].gameObject.SetActive(equiplist[i] != -1);
-                m_EquipIcons[i].gameObject.GetComponentInChildren<Text>().text = equiplist[i].ToString();
+                m_EquipIcons[i].gameObject.GetComponentInChildren<Text>(true).text = equiplist[i].ToString();
             }
         }
 

@@ -1,5 +1,6 @@
 using Qarth;
 using System;
+using System.Collections.Generic;
 
 namespace SydaTia.Game
 {
@@ -11,6 +12,7 @@ namespace SydaTia.Game
         {
             m_Data = DataClassHandler<GameData>.data.taskData;
             CheckAddTask();
+            LoadTask();
         }
 
         /// <summary>
@@ -66,9 +68,7 @@ namespace SydaTia.Game
         void GetReward(TDQuest quest)
         {
             var rewardType = Helper.String2ListInt(quest.rewardType, "|");
-            // Parameters are parsed from rewardType too, so type 1 grants a gem count equal to the
-            // type value.
-            var rewardParam = Helper.String2ListString(quest.rewardType, "|");
+            var rewardParam = Helper.String2ListString(quest.rewardValue, "|");
             for(var i = 0; i < rewardType.Count; i++)
             {
                 switch(rewardType[i])
@@ -84,7 +84,7 @@ namespace SydaTia.Game
         {
             var count = TDQuestTable.RepeatQuestDict.Count;
             var index = RandomHelper.Range(0, count);
-            var quest = TDQuestTable.GetRepeatQuest(index);
+            var quest = new List<TDQuest>(TDQuestTable.RepeatQuestDict.Values)[index];
             m_Data.AddTask(quest);
         }
     }

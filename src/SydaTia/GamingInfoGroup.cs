@@ -56,6 +56,7 @@ namespace SydaTia
                     itemBase.SetItem(string.Empty, () => TMonoSingleton<UIMgr>.S.OpenPanel(UIID.MotivationPanel, item));
                     m_TaskItems.Add(itemBase);
                 }
+                OnTaskEventTrigger(0);
             }
 
             void OnBoxAdd(int key, params object[] param)
