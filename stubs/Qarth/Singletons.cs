@@ -40,11 +40,15 @@ namespace Qarth
 	{
 		static T s_Instance;
 
-		// The object comes from the view named after T when there is one, else it is a bare object.
+		// An instance already in the scene, else one from the view named after T, else a bare object.
 		public static T S
 		{
 			get
 			{
+				if (s_Instance == null && (s_Instance = UnityEngine.Object.FindObjectOfType<T>()) != null)
+				{
+					s_Instance.OnSingletonInit();
+				}
 				if (s_Instance == null)
 				{
 					string name = typeof(T).Name;
