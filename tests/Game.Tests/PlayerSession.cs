@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
 
 namespace SydaTia.Game.Tests
 {
@@ -69,6 +70,38 @@ namespace SydaTia.Game.Tests
 		{
 			return Regex.Matches(screen, "^  " + name + @" at (-?\d+) (-?\d+)$", RegexOptions.Multiline)
 				.Select(m => (float.Parse(m.Groups[1].Value), float.Parse(m.Groups[2].Value))).ToList();
+		}
+
+		/// <summary>
+		/// The save as the game writes it at the end of the next frame.
+		/// </summary>
+		public JObject Save()
+		{
+			Do("wait 0.04");
+			return JObject.Parse(File.ReadAllText(Path.Combine(SaveDir, "GameData.json")));
+		}
+
+		public long Coins()
+		{
+			return long.Parse((string)Save()["strCoins"]);
+		}
+
+		/// <summary>
+		/// Starts a game, lets the first save be written, quits, and lets the test change that save by hand.
+		/// </summary>
+		public static string MakeSave(Action<JObject> change)
+		{
+			string dir;
+			using (var first = new PlayerSession())
+			{
+				first.Do("wait 0.1");
+				dir = first.SaveDir;
+			}
+			var file = Path.Combine(dir, "GameData.json");
+			var save = JObject.Parse(File.ReadAllText(file));
+			change(save);
+			File.WriteAllText(file, save.ToString());
+			return dir;
 		}
 
 		public void Dispose()
