@@ -158,10 +158,5 @@ namespace DG.Tweening
 		{
 			return DOTween.Kill(target, complete);
 		}
-
-		public static int DOKill(this Material target, bool complete = false)
-		{
-			return DOTween.Kill(target, complete);
-		}
 	}
 }

@@ -22,7 +22,6 @@ namespace DG.Tweening
 	{
 		Fast,
 		FastBeyond360,
-		WorldAxisAdd,
 		LocalAxisAdd
 	}
 

@@ -53,19 +53,9 @@ namespace Qarth
 			return new BigInteger(value);
 		}
 
-		public static implicit operator BigInteger(long value)
-		{
-			return new BigInteger(value);
-		}
-
 		public static BigInteger operator +(BigInteger a, BigInteger b)
 		{
 			return new BigInteger(a.m_Value + b.m_Value);
-		}
-
-		public static BigInteger operator -(BigInteger a, BigInteger b)
-		{
-			return new BigInteger(a.m_Value - b.m_Value);
 		}
 
 		public static BigInteger operator -(BigInteger a)
@@ -154,11 +144,6 @@ namespace Qarth
 		{
 			return value.m_Value;
 		}
-
-		public override string ToString()
-		{
-			return m_Value.ToString();
-		}
 	}
 
 	public struct EFloat
@@ -175,11 +160,6 @@ namespace Qarth
 		public static implicit operator float(EFloat value)
 		{
 			return value.m_Value;
-		}
-
-		public override string ToString()
-		{
-			return m_Value.ToString();
 		}
 	}
 }

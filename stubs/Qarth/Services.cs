@@ -16,17 +16,9 @@ namespace Qarth
 
 	public class PurchaseMgr : TMonoSingleton<PurchaseMgr>
 	{
-		// Only a test sets this; nothing in the game does.
-		public bool testPaid;
-
-		// There is no store here: the purchase is refused as unpaid unless a test said it was paid.
+		// There is no store here: the purchase is refused as unpaid.
 		public bool DoPurchase(TDPurchase item)
 		{
-			if (testPaid)
-			{
-				Log.i("purchase paid (test): " + (item != null ? item.id : "null"));
-				return true;
-			}
 			Log.w("purchase refused: unpaid");
 			return false;
 		}

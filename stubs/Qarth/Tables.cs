@@ -147,11 +147,5 @@ namespace Qarth
 			float.TryParse(Cell().Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out f);
 			return f;
 		}
-
-		public bool ReadBool()
-		{
-			string s = Cell().Trim();
-			return s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase);
-		}
 	}
 }

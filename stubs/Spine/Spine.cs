@@ -45,12 +45,6 @@ namespace Spine
 			return last.next;
 		}
 
-		public TrackEntry GetCurrent(int trackIndex)
-		{
-			TrackEntry e;
-			return m_Tracks.TryGetValue(trackIndex, out e) ? e : null;
-		}
-
 		public void Update(float delta)
 		{
 			foreach (var track in new List<int>(m_Tracks.Keys))

@@ -14,7 +14,6 @@ namespace UnityEngine
 		internal static readonly List<GameObject> s_Objects = new List<GameObject>();
 		internal static readonly List<Object> s_Pending = new List<Object>();
 		public static event Action preUpdate, postUpdate;
-		public static bool isQuitting { get; private set; }
 
 		public static void Step(float dt)
 		{
@@ -58,7 +57,6 @@ namespace UnityEngine
 
 		public static void Quit()
 		{
-			isQuitting = true;
 			foreach (MonoBehaviour b in s_Behaviours.ToArray())
 			{
 				if (b.m_Awoken && !b.m_Destroyed && b.m_GameObject.activeInHierarchy)
@@ -261,7 +259,7 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<Type, FieldInfo[]> s_Fields = new Dictionary<Type, FieldInfo[]>();
 
-		internal static Object Clone(Object original, Transform parent, bool worldStays, Vector3? pos, Quaternion? rot)
+		internal static Object Clone(Object original, Transform parent, bool worldStays)
 		{
 			if (original == null)
 			{
@@ -304,11 +302,6 @@ namespace UnityEngine
 				dt.localScale = src.m_Transform.lossyScale;
 			}
 			dt.SetParent(parent, worldStays);
-			if (pos.HasValue)
-			{
-				dt.position = pos.Value;
-				dt.rotation = rot.Value;
-			}
 			foreach (Object o in map.Values)
 			{
 				if (o is GameObject g)
@@ -448,20 +441,13 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; private set; }
-		public static float time { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float unscaledTime { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
-		public static float timeScale { get; set; } = 1f;
 
 		internal static void Advance(float dt)
 		{
 			unscaledDeltaTime = dt;
-			unscaledTime += dt;
-			realtimeSinceStartup += dt;
-			deltaTime = dt * timeScale;
-			time += deltaTime;
+			deltaTime = dt;
 			frameCount++;
 		}
 	}
@@ -471,17 +457,12 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get; set; }
 		// The held touch, set by the host.
 		public static bool mouseHeld { get; set; }
-		public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Write("", message); }
-		public static void Log(object message, Object context) { Write("", message); }
-		public static void LogWarning(object message) { Write("Warning: ", message); }
-		public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
 		public static void LogError(object message) { Write("Error: ", message); }
-		public static void LogError(object message, Object context) { Write("Error: ", message); }
 		public static void LogException(Exception e) { Write("Exception: ", e); }
 		static void Write(string kind, object message)
 		{
@@ -505,7 +486,6 @@ namespace UnityEngine
 				return dir;
 			}
 		}
-		public static void Quit() { EngineLoop.Quit(); }
 		internal static void RaiseQuitting()
 		{
 			if (quitting != null)

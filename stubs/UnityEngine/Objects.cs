@@ -42,7 +42,6 @@ namespace UnityEngine
 			return an || bn ? an && bn : ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object o) { return !IsNull(o); }
 
 		public static void Destroy(Object obj)
 		{
@@ -53,36 +52,18 @@ namespace UnityEngine
 		}
 		[Obsolete("use Destroy")]
 		public static void DestroyObject(Object obj) { Destroy(obj); }
-		public static void DestroyImmediate(Object obj)
-		{
-			if (!IsNull(obj))
-			{
-				Life.Kill(obj);
-			}
-		}
-		public static void DontDestroyOnLoad(Object obj)
-		{
-		}
 
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			return (T)Cloner.Clone(original, null, false, null, null);
+			return (T)Cloner.Clone(original, null, false);
 		}
 		public static T Instantiate<T>(T original, Transform parent) where T : Object
 		{
-			return (T)Cloner.Clone(original, parent, false, null, null);
+			return (T)Cloner.Clone(original, parent, false);
 		}
 		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
 		{
-			return (T)Cloner.Clone(original, parent, worldPositionStays, null, null);
-		}
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			return (T)Cloner.Clone(original, null, true, position, rotation);
-		}
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-		{
-			return (T)Cloner.Clone(original, parent, true, position, rotation);
+			return (T)Cloner.Clone(original, parent, worldPositionStays);
 		}
 
 		public static Object FindObjectOfType(Type type)
@@ -135,9 +116,6 @@ namespace UnityEngine
 		// Held while Instantiate builds the copy: no life cycle until it is complete.
 		internal bool m_Hold;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
 		public GameObject(string name, params Type[] components)
 		{
 			m_Name = name;
@@ -310,12 +288,9 @@ namespace UnityEngine
 		public Transform transform { get { return m_GameObject == null ? null : m_GameObject.m_Transform; } }
 		public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
 		public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-		public Component[] GetComponents(Type type) { return m_GameObject.GetComponents(type); }
 		public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
-		public Component GetComponentInChildren(Type type, bool includeInactive = false) { return m_GameObject.GetComponentInChildren(type, includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return m_GameObject.GetComponentsInChildren(type, includeInactive); }
 	}
 
 	public class Behaviour : Component

@@ -6,7 +6,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		static readonly List<Camera> s_All = new List<Camera>();
-		public bool orthographic = true;
 		public float orthographicSize = 7.2f;
 
 		public Camera()
@@ -96,17 +95,13 @@ namespace UnityEngine
 
 	public class TrailRenderer : Renderer
 	{
-		public void Clear()
-		{
-		}
 	}
 
 	public class ParticleSystem : Component
 	{
-		bool m_Playing;
-		public bool isPlaying { get { return m_Playing; } }
-		public void Play() { m_Playing = true; }
-		public void Stop() { m_Playing = false; }
+		public void Play()
+		{
+		}
 		public void Clear()
 		{
 		}
@@ -130,16 +125,13 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
 		readonly Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
-		public Shader shader;
 
 		public Material(Shader shader)
 		{
-			this.shader = shader;
 			name = shader == null ? "Material" : shader.name;
 		}
 		public Material(Material source)
 		{
-			shader = source.shader;
 			name = source.name;
 			m_Floats = new Dictionary<string, float>(source.m_Floats);
 			m_Colors = new Dictionary<string, Color>(source.m_Colors);
@@ -149,7 +141,6 @@ namespace UnityEngine
 		}
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public void SetFloat(string key, float value) { m_Floats[key] = value; }
-		public float GetFloat(string key) { return m_Floats.TryGetValue(key, out float v) ? v : 0f; }
 		public void SetColor(string key, Color value) { m_Colors[key] = value; }
 		public Color GetColor(string key) { return m_Colors.TryGetValue(key, out Color v) ? v : Color.white; }
 	}

@@ -44,16 +44,6 @@ namespace UnityEngine
 			s_Cache[name] = res;
 			return res;
 		}
-		public static T Load<T>(string name) where T : Object { return (T)Load(name, typeof(T)); }
-		public static Object Load(string name, Type type)
-		{
-			Object o = Load(name);
-			if (o is GameObject go && typeof(Component).IsAssignableFrom(type))
-			{
-				return go.GetComponent(type);
-			}
-			return type.IsInstanceOfType(o) ? o : null;
-		}
 
 		// A UnityEngine.Object subclass by simple name over the loaded assemblies.
 		internal static Type FindType(string simpleName)

@@ -103,8 +103,6 @@ namespace UnityEngine.UI
 
 	public class ToggleGroup : MonoBehaviour
 	{
-		public bool allowSwitchOff;
-
 		internal void TurnOthersOff(Toggle on)
 		{
 			foreach (Toggle t in transform.root.GetComponentsInChildren<Toggle>(true))
@@ -119,31 +117,13 @@ namespace UnityEngine.UI
 
 	public class Slider : Selectable
 	{
-		public class SliderEvent : UnityEvent<float>
-		{
-		}
 		[SerializeField] float m_Value;
-		public SliderEvent onValueChanged = new SliderEvent();
 
-		// Held within 0..1; a change fires onValueChanged.
-		public float value
-		{
-			get { return m_Value; }
-			set
-			{
-				float v = Mathf.Clamp01(value);
-				if (v == m_Value)
-				{
-					return;
-				}
-				m_Value = v;
-				onValueChanged.Invoke(v);
-			}
-		}
+		// Held within 0..1.
+		public float value { get { return m_Value; } set { m_Value = Mathf.Clamp01(value); } }
 	}
 
 	public class ScrollRect : MonoBehaviour
 	{
-		public Transform content;
 	}
 }
