@@ -44,9 +44,7 @@ namespace SydaTia.Game
 		/// </summary>
 		public void AddCrewById(int id)
 		{
-			if (CrewMap ().ContainsKey (id)) {
-				return;
-			}
+			CrewMap ();
 			var info = new CrewInfo ();
 			info.id = id;
 			info.level = 1;

@@ -43,7 +43,7 @@ namespace SydaTia.Game
         {
             // The icon is looked up through the gaming panel, as GamingInfoItemBase does.
             var panel = TMonoSingleton<UIMgr>.S.FindPanel(UIID.GamingPanel);
-            if (panel != null && info != null)
+            if (panel != null)
             {
                 iconImage.sprite = panel.FindSprite(info.GetData().crewIcon, true);
             }
