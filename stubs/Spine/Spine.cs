@@ -11,51 +11,29 @@ namespace Spine
 	public class TrackEntry
 	{
 		public Animation Animation;
-		internal float Delay;
-		internal float time;
-		internal TrackEntry next;
 	}
 
-	// Keeps the animation set on each track; a queued entry follows when the current one ends.
+	// Keeps the animation set on each track, and those queued after it; nothing plays here.
 	public class AnimationState
 	{
-		// The stand-in has no skeleton data, so an animation (one loop of it) is taken to last this long.
-		const float NominalDuration = 1f;
-		readonly Dictionary<int, TrackEntry> m_Tracks = new Dictionary<int, TrackEntry>();
+		readonly Dictionary<int, List<TrackEntry>> m_Tracks = new Dictionary<int, List<TrackEntry>>();
 
 		public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
 		{
-			var e = new TrackEntry { Animation = new Animation { Name = animationName } };
-			m_Tracks[trackIndex] = e;
-			return e;
+			m_Tracks[trackIndex] = new List<TrackEntry>();
+			return AddAnimation(trackIndex, animationName, loop, 0f);
 		}
 
 		public TrackEntry AddAnimation(int trackIndex, string animationName, bool loop, float delay)
 		{
-			TrackEntry last;
-			if (!m_Tracks.TryGetValue(trackIndex, out last))
+			List<TrackEntry> track;
+			if (!m_Tracks.TryGetValue(trackIndex, out track))
 			{
-				return SetAnimation(trackIndex, animationName, loop);
+				m_Tracks[trackIndex] = track = new List<TrackEntry>();
 			}
-			while (last.next != null)
-			{
-				last = last.next;
-			}
-			last.next = new TrackEntry { Animation = new Animation { Name = animationName }, Delay = delay };
-			return last.next;
-		}
-
-		public void Update(float delta)
-		{
-			foreach (var track in new List<int>(m_Tracks.Keys))
-			{
-				var e = m_Tracks[track];
-				e.time += delta;
-				if (e.next != null && e.time >= NominalDuration + e.next.Delay)
-				{
-					m_Tracks[track] = e.next;
-				}
-			}
+			var e = new TrackEntry { Animation = new Animation { Name = animationName } };
+			track.Add(e);
+			return e;
 		}
 	}
 

@@ -33,11 +33,6 @@ namespace Spine.Unity
 				m_Skeleton = new Skeleton();
 			}
 		}
-
-		void Update()
-		{
-			AnimationState.Update(Time.deltaTime);
-		}
 	}
 
 	public static class SkeletonExtensions
