@@ -23,7 +23,7 @@ namespace Qarth
 	{
 		public static void Load(params TDTableMetaData[] tables)
 		{
-			string dir = Path.Combine(AppContext.BaseDirectory, "res", "tables");
+			string dir = Path.Combine(UnityEngine.Resources.Root, "tables");
 			foreach (TDTableMetaData table in tables)
 			{
 				string path = Path.Combine(dir, table.fileName + ".txt");

@@ -13,7 +13,8 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
 		static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
-		static string Root { get { return Path.Combine(AppContext.BaseDirectory, "res"); } }
+		// The game's assets, copied beside the binaries by the build.
+		internal static string Root { get { return Path.Combine(AppContext.BaseDirectory, "res"); } }
 
 		public static Object Load(string name)
 		{
