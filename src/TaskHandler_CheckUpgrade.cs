@@ -19,15 +19,13 @@ namespace SydaTia.Game
 
         protected override void OnEventTrigger(int key, params object[] param)
         {
-            // The trigger is sent before the count increases, so listeners see the value from
-            // before the update.
-            base.OnEventTrigger(key, param);
             var v = 0;
             if (param != null && param.Length > 0)
             {
                 int.TryParse(param[0].ToString(), out v);
             }
             m_Data.AddCurrent(v);
+            base.OnEventTrigger(key, param);
         }
     }
 }
