@@ -37,9 +37,10 @@ namespace SydaTia.Game
                 return;
             }
             
-            TMonoSingleton<PurchaseMgr>.S.DoPurchase(m_data);
-
-            DataClassHandler<GameData>.data.AddGemCount(new BigInteger(m_data.itemNum));
+            if (TMonoSingleton<PurchaseMgr>.S.DoPurchase(m_data))
+            {
+                DataClassHandler<GameData>.data.AddGemCount(new BigInteger(m_data.itemNum));
+            }
             
         }
 

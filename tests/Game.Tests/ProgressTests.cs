@@ -70,6 +70,19 @@ namespace SydaTia.Game.Tests
 		}
 
 		[Fact]
+		public void TheBoatQuestRowShowsOkRightAfterTheBreakthrough()
+		{
+			var dir = PlayerSession.MakeSave(s => { s["strCoins"] = "5000"; s["taskData"]["taskProcess"] = 1; s["taskData"]["lstTasks"][0]["id"] = 1; s["taskData"]["lstTasks"][0]["goal"] = 1; });
+			using (var game = new PlayerSession(dir))
+			{
+				Assert.Equal("#1", PlayerSession.Text(game.Screen(), "InfoItemBase/Progress"));
+				game.Do("click GamingPanel/Bottom/BtnUpgrade");
+				game.Do("click UpgradePanel/Scroll/BtnBreakthrough");
+				Assert.Equal("OK", PlayerSession.Text(game.Screen(), "InfoItemBase/Progress"));
+			}
+		}
+
+		[Fact]
 		public void AfterTheLastMainQuestRepeatQuestsFollowEachOther()
 		{
 			var dir = PlayerSession.MakeSave(s => { s["taskData"]["taskProcess"] = 2; s["taskData"]["lstTasks"][0]["id"] = 2; s["taskData"]["lstTasks"][0]["goal"] = 1; });
@@ -96,7 +109,7 @@ namespace SydaTia.Game.Tests
 		}
 
 		[Fact]
-		public void TheDailyGiftGivesTwoGemsThenCountsDownAMinuteKeptInTheSave()
+		public void TheDailyGiftGivesTwoGemsThenCountsDownAMinuteKeptInTheSaveAndAnUnpaidPurchaseGivesNone()
 		{
 			string dir;
 			using (var game = new PlayerSession())
@@ -110,6 +123,9 @@ namespace SydaTia.Game.Tests
 				Assert.Equal("12", PlayerSession.Text(screen, "GamingPanel/Top/Gems"));
 				Assert.Matches("00:5[89]", PlayerSession.Text(screen, "BonusPanel/Daily/Time"));
 				Assert.Contains("is not an interactable button", game.Do("click BonusPanel/Daily/BtnDaily"));
+				game.Do("click BonusPanel/Gems/P1/BtnBuy");
+				Assert.Equal("12", PlayerSession.Text(game.Screen(), "GamingPanel/Top/Gems"));
+				Assert.Equal("12", (string)game.Save()["strGems"]);
 				dir = game.SaveDir;
 			}
 			using (var again = new PlayerSession(dir))
