@@ -49,8 +49,7 @@ namespace SydaTia.Game
 			seq.Append (transform.DOScale (originalScale, 0.1f));
 			seq.Append (transform.DOScale (originalScale * 0.8f, 0.2f));
 			seq.Append (transform.DOScale (originalScale, 0.1f));
-			// Always three passes; the loop argument is not applied here.
-			seq.SetLoops (3);
+			seq.SetLoops (loop);
 
 			return seq;
 		}

@@ -30,8 +30,8 @@ namespace SydaTia.Game
             BigInteger price = FormulaCaculator.CalcFormulaVal(conf.formulaId, data == null ? 0 : data.effLvl, conf.PriceFloats);
             // A lvlLimit of zero or less means no cap.
             bool isMax = conf.lvlLimit > 0 && data != null && data.effLvl >= conf.lvlLimit;
-            // With lvlLimit 0 and existing data this divides by zero and yields infinity or NaN.
-            item.levelSlider.value = data == null ? 0 : (float)data.effLvl / conf.lvlLimit;
+            // With no cap the slider stays empty.
+            item.levelSlider.value = data == null || conf.lvlLimit <= 0 ? 0 : (float)data.effLvl / conf.lvlLimit;
             item.txtBtn.text = isMax ? TDLanguageTable.Get("Max") : string.Format("${0}", price);
             item.btnConfirm.interactable = !isMax && PlayerInfoMgr.playerCoins >= price;
 

@@ -38,8 +38,8 @@ namespace SydaTia.Game
                 isMax = conf.lvlLimit > 0 && info.level >= conf.lvlLimit;
             }
             item.lockImage.gameObject.SetActive(!isGet);
-            // Same divide-by-lvlLimit as core rows; a limit of 0 gives infinity or NaN.
-            item.levelSlider.value = info == null ? 0 : (float)info.level / conf.lvlLimit;
+            // Same divide-by-lvlLimit as core rows; with no cap the slider stays empty.
+            item.levelSlider.value = info == null || conf.lvlLimit <= 0 ? 0 : (float)info.level / conf.lvlLimit;
             item.txtBtn.text = isMax ? TDLanguageTable.Get("Max") : string.Format("${0}", price);
             item.btnConfirm.interactable = !isMax && PlayerInfoMgr.playerGems >= price && isGet;
 

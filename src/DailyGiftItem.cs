@@ -9,18 +9,21 @@ namespace SydaTia.Game
         [SerializeField] private UnityEngine.UI.Button m_DailyButton;
         
         [SerializeField] private Text m_LastTimeText;
+
+        private int m_TimeUpdateTimer;
         #region Init Methods
 
         public override void OnInit()
         {
             m_DailyButton.onClick.AddListener(OnClickDaily);
             
-            TMonoSingleton<Timer>.S.Post2Really(TimeUpdate, 1f, -1);
+            m_TimeUpdateTimer = TMonoSingleton<Timer>.S.Post2Really(TimeUpdate, 1f, -1);
         }
 
         public override void BeforeDestroy()
         {
             m_DailyButton.onClick.RemoveAllListeners();
+            TMonoSingleton<Timer>.S.Cancel(m_TimeUpdateTimer);
         }
 
         #endregion Init Methods
@@ -37,7 +40,7 @@ namespace SydaTia.Game
         private void UpdateTime()
         {
             long c_NowTime = long.Parse(GameExtensions.GetTimeStamp());
-            long c_EndTime = long.Parse(DataClassHandler<GameData>.data.lastDailyGiftTimeString) + 60000L;
+            long c_EndTime = long.Parse(DataClassHandler<GameData>.data.lastDailyGiftTimeString) + 86400000L;
             long c_Remain = c_EndTime - c_NowTime;
             c_Remain = c_Remain / 1000L;
             if (c_Remain > 0)

@@ -115,8 +115,10 @@ namespace SydaTia.Game
 		private void RefeshPiece(EquipInfo info)
 		{
 			// Fill = owned pieces / pieces needed for this level, e.g. 3 of 6 gives 0.5; the
-			// level-up button checks for 1 or more.
-			m_SldExp.value = (float) info.ownPiece / (float) TSingleton<EquipMgr>.S.GetNeedPieceByLevel(info.level);
+			// level-up button checks for 1 or more. At level 5 and above nothing is needed any
+			// more, and the bar stays empty so the item levels no further.
+			int needPiece = TSingleton<EquipMgr>.S.GetNeedPieceByLevel(info.level);
+			m_SldExp.value = needPiece == 0 ? 0f : (float) info.ownPiece / (float) needPiece;
 			m_TxtExp.text = $"{info.ownPiece}/{TSingleton<EquipMgr>.S.GetNeedPieceByLevel(info.level)}";
 		}
 

@@ -82,7 +82,7 @@ namespace SydaTia.Game
 		public int CalcTotalStar()
 		{
 			int score = 0;
-			foreach (var item in m_Fishs) {
+			foreach (var item in Fishs ()) {
 				score += TDFishTable.GetData (item.id).fishStar;
 			}
 			return score;

@@ -271,9 +271,10 @@ namespace SydaTia.Game
             var fishs = Helper.String2ListInt(m_MapData.fishId);
             var fishRates = Helper.String2ListInt(m_MapData.fishRate);
 
-            // r runs from 1 to 100. Rates are compared as a cumulative pair: entry j matches when
-            // r is above rate[j-1] and at most rate[j]+rate[j-1]. For example, with rates 30,70,
-            // r=50 picks index 1. When nothing matches, index 0 is used.
+            // r runs from 1 to 100. Rates are compared as running totals: entry j matches when
+            // r is above the total of the rates before it and at most that total plus rate[j].
+            // For example, with rates 30,70, r=50 picks index 1. When nothing matches, index 0 is
+            // used.
             var r = RandomHelper.Range(1, 101);
             int i = 0;
             for (var j = 0; j < fishRates.Count; j++) {
@@ -288,6 +289,7 @@ namespace SydaTia.Game
                     i = j;
                     break;
                 }
+                fishRates[j] += fishRates[j - 1];
             }
             return fishs[i];
         }

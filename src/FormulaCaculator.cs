@@ -61,8 +61,8 @@ namespace SydaTia.Game
 				}
 
 				// The exponent and the power pass through float, so large results lose precision
-				// before they become a BigInteger.
-				result = (new BigInteger(Mathf.Pow(lvl+1,float.Parse(args[1].ToString())).ToString()) + args[2]) * args[0];
+				// before they become a BigInteger; the power is written out in whole digits.
+				result = (new BigInteger(Mathf.Pow(lvl+1,float.Parse(args[1].ToString())).ToString("F0")) + args[2]) * args[0];
 			}
 
 			//公式4（三次函数叠加） = 0参数 + 累加（k从0到x）（4k^3+6k^2+4k+1）* 1参数
@@ -77,8 +77,8 @@ namespace SydaTia.Game
 				// (lvl+1)^4 * args[1] + args[0].
 				for(int i = lvl; i >= 0; i --)
 				{
-					var k = 4 * Mathf.Pow(i,3) + 6 * Mathf.Pow(i,2) + 4 * i + 1;
-					result += args[1] * new BigInteger(k.ToString());
+					var k = (BigInteger)4 * i * i * i + (BigInteger)6 * i * i + 4 * i + 1;
+					result += args[1] * k;
 				}
 
 				result += args[0];

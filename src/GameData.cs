@@ -112,7 +112,7 @@ namespace SydaTia.Game
 		/// </summary>
 		public void AddGoldCount(BigInteger count)
 		{
-			m_GoldCount += count;
+			m_GoldCount = GetCoins() + count;
 			if (m_GoldCount < 0)
 			{
 				m_GoldCount = 0;
@@ -123,7 +123,7 @@ namespace SydaTia.Game
 
 		public void AddGemCount(BigInteger count)
 		{
-			m_GemCount += count;
+			m_GemCount = GetGems() + count;
 			if (m_GemCount < 0)
 			{
 				m_GemCount = 0;

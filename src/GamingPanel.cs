@@ -75,6 +75,7 @@ namespace SydaTia.Game
             // Resets the button layout before CheckHasUpgradeItem decides which button shows.
             m_BtNoneUpgrade.gameObject.SetActive(true);
             m_BtUpgrade.gameObject.SetActive(false);
+            m_hasupgrade = false;
             CheckHasUpgradeItem();
         }
 

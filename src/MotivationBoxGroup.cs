@@ -40,6 +40,7 @@ namespace SydaTia.Game
 
         public void OnBoxClaim()
         {
+            btnClaim.interactable = false;
             PlayerInfoMgr.AddCoins(500 * ((int)DataClassHandler<GameData>.data.coreData.coreLvl + 1));
             if(m_BoxObj != null)
             {

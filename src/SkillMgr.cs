@@ -52,10 +52,10 @@ namespace SydaTia.Game
         {
             var val = 0;
             map.TryGetValue(id, out val);
-            // A zero value goes through Add, which throws if the id already exists.
+            // A zero value keeps the total already held for the id, or 0 for a new id.
             if(value == 0)
             {
-                map.Add(id, value);
+                map[id] = val;
                 return;
             }
             val += value;

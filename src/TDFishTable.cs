@@ -80,7 +80,9 @@ namespace SydaTia.Game {
                 OnAddRow(TDFishIns);
 
                 TDFishIns.Reset();
-                CompleteRowAdd(TDFishIns);
+                if (m_DataCache[TDFishIns.id] == TDFishIns) {
+                    CompleteRowAdd(TDFishIns);
+                }
             }
             Qarth.Log.i(string.Format("Parse Success TDFish"));
         }

@@ -70,9 +70,8 @@ namespace SydaTia.Game
 			List<int> idList = TSingleton<EquipMgr>.S.GetEquipedList();
 			for(int i = 0; i < m_CurrentEquip.Length; ++i)
 			{
-				// idList is indexed before the bounds check, so GetEquipedList must return at
-				// least as many entries as there are slots.
-				var id = idList[i];
+				// A slot beyond the equipped list shows no item.
+				var id = i < idList.Count ? idList[i] : -1;
 
 				m_CurrentEquip[i].SetData(i < idList.Count ? TSingleton<EquipMgr>.S.GetEquipInfoById(id) : null, this, m_Panel);
 			}

@@ -38,6 +38,12 @@ namespace SydaTia.Game
 			TSingleton<EventSystem>.S.Register<EventID>(EventID.OnCoreLvlAdd, OnRefeshList);
 		}
 
+		private void OnDestroy()
+		{
+			TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.OnGetCrew, OnRefeshList);
+			TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.OnCoreLvlAdd, OnRefeshList);
+		}
+
 		public void Show(UpgradePanel.UpgradeState state, UnityAction initCallback = null)
 		{
 			m_StateId = (int) state;

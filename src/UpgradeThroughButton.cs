@@ -49,6 +49,14 @@ namespace SydaTia.Game
 
         }
 
+        void OnDestroy()
+        {
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnCoinsAdd, UpdateUI);
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnGemAdd, UpdateUI);
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnCoreLvlAdd, UpdateUI);
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnGetCrew, UpdateUI);
+        }
+
         public void Show(UpgradePanel.UpgradeState state, UnityEngine.Events.UnityAction callback)
         {
             m_State = state;

@@ -47,7 +47,7 @@ namespace SydaTia.Game
         private void OnClickWheel()
         {
             m_BtnWheel.gameObject.SetActive(false);
-            int randomIndex = RandomHelper.Range(0, m_RewardCount + 1);
+            int randomIndex = RandomHelper.Range(0, m_RewardCount);
             int devideAngle = 360 / m_RewardCount;
             Debug.LogError(randomIndex);
             

@@ -113,6 +113,16 @@ namespace SydaTia.Game.Tests
 				Assert.Equal(1, (int)saved["level"]);
 				Assert.Equal(1, (int)saved["ownPiece"]);
 			}
+			dir = PlayerSession.MakeSave(s => { s["equipData"]["m_EquipsList"][0]["ownPiece"] = 3; s["equipData"]["m_EquipsList"][0]["level"] = 5; });
+			using (var game = new PlayerSession(dir))
+			{
+				game.Do("click GamingPanel/Bottom/BtnUpgrade");
+				game.Do("click UpgradePanel/Toggles/ToggleItems");
+				game.Do("click UpgradePanel/Equip/List/Content/Cell0");
+				game.Do("click EquipPanel/BtnLvlUp");
+				Assert.Equal("5", PlayerSession.Text(game.Screen(), "EquipPanel/Lvl"));
+				Assert.Equal(5, (int)game.Save()["equipData"]["m_EquipsList"][0]["level"]);
+			}
 		}
 	}
 }

@@ -109,7 +109,7 @@ namespace SydaTia.Game.Tests
 		}
 
 		[Fact]
-		public void TheDailyGiftGivesTwoGemsThenCountsDownAMinuteKeptInTheSaveAndAnUnpaidPurchaseGivesNone()
+		public void TheDailyGiftGivesTwoGemsThenCountsDownADayKeptInTheSaveAndAnUnpaidPurchaseGivesNone()
 		{
 			string dir;
 			using (var game = new PlayerSession())
@@ -121,7 +121,7 @@ namespace SydaTia.Game.Tests
 				game.Do("wait 1.1");
 				var screen = game.Screen();
 				Assert.Equal("12", PlayerSession.Text(screen, "GamingPanel/Top/Gems"));
-				Assert.Matches("00:5[89]", PlayerSession.Text(screen, "BonusPanel/Daily/Time"));
+				Assert.Matches("1439:5[89]", PlayerSession.Text(screen, "BonusPanel/Daily/Time"));
 				Assert.Contains("is not an interactable button", game.Do("click BonusPanel/Daily/BtnDaily"));
 				game.Do("click BonusPanel/Gems/P1/BtnBuy");
 				Assert.Equal("12", PlayerSession.Text(game.Screen(), "GamingPanel/Top/Gems"));
@@ -132,7 +132,7 @@ namespace SydaTia.Game.Tests
 			{
 				again.Do("click GamingPanel/Bottom/BtnBonus");
 				again.Do("wait 1.1");
-				Assert.Matches("00:5[0-9]", PlayerSession.Text(again.Screen(), "BonusPanel/Daily/Time"));
+				Assert.Matches("1439:5[0-9]", PlayerSession.Text(again.Screen(), "BonusPanel/Daily/Time"));
 				Assert.Equal("12", PlayerSession.Text(again.Screen(), "GamingPanel/Top/Gems"));
 			}
 		}

@@ -17,6 +17,8 @@ namespace SydaTia.Game.Tests
 			Assert.Equal("1", FormulaCaculator.CalcFormulaVal(2, 0, new BigInteger[] { 1, 2, 3 }).ToString());
 			Assert.Equal("28", FormulaCaculator.CalcFormulaVal(3, 2, new BigInteger[] { 2, 2, 5 }).ToString());
 			Assert.Equal("164", FormulaCaculator.CalcFormulaVal(4, 2, new BigInteger[] { 2, 2 }).ToString());
+			Assert.Equal("1632240801", FormulaCaculator.CalcFormulaVal(4, 200, new BigInteger[] { 0, 1 }).ToString());
+			Assert.Equal("1099511627776", FormulaCaculator.CalcFormulaVal(3, 1, new BigInteger[] { 1, 40, 0 }).ToString());
 			Assert.Equal("0", FormulaCaculator.CalcFormulaVal(2, 2, new BigInteger[] { 1, 2 }).ToString());
 			Assert.Equal("0", FormulaCaculator.CalcFormulaVal(1, 2, null).ToString());
 		}
@@ -79,6 +81,29 @@ namespace SydaTia.Game.Tests
 			Assert.Equal("0", data.GetCoins().ToString());
 			data.AddGemCount(new BigInteger(3));
 			Assert.Equal("13", data.GetGems().ToString());
+		}
+
+		[Fact]
+		public void ALoadedSaveCountsFromItsStoredMoneyAndAFreshOneHasNoStars()
+		{
+			var loaded = new GameData { strCoins = "5000", strGems = "7" };
+			loaded.AddGoldCount(new BigInteger(10));
+			loaded.AddGemCount(new BigInteger(-2));
+			Assert.Equal("5010", loaded.strCoins);
+			Assert.Equal("5", loaded.strGems);
+			Assert.Equal(0, new FishData().CalcTotalStar());
+		}
+
+		[Fact]
+		public void AZeroSkillValueKeepsTheTotalOfItsId()
+		{
+			var map = new System.Collections.Generic.Dictionary<int, int>();
+			var skills = new SkillMgr();
+			skills.AddValueById(map, 1, 5);
+			skills.AddValueById(map, 1, 0);
+			skills.AddValueById(map, 2, 0);
+			Assert.Equal(5, map[1]);
+			Assert.Equal(0, map[2]);
 		}
 	}
 }

@@ -76,6 +76,7 @@ namespace SydaTia.Game.Tests
 				Assert.Equal("$500", PlayerSession.Text(game.Screen(), "MotivationPanel/Box/Val"));
 				var coins = game.Coins();
 				game.Do("click MotivationPanel/BtnClaim");
+				game.Do("click MotivationPanel/BtnClaim");
 				Assert.Equal(coins + 500, game.Coins());
 				game.Do("wait 0.5");
 				var screen = game.Screen();
