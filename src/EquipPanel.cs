@@ -119,7 +119,7 @@ namespace SydaTia.Game
 			// more, and the bar stays empty so the item levels no further.
 			int needPiece = TSingleton<EquipMgr>.S.GetNeedPieceByLevel(info.level);
 			m_SldExp.value = needPiece == 0 ? 0f : (float) info.ownPiece / (float) needPiece;
-			m_TxtExp.text = $"{info.ownPiece}/{TSingleton<EquipMgr>.S.GetNeedPieceByLevel(info.level)}";
+			m_TxtExp.text = $"{info.ownPiece}/{needPiece}";
 		}
 
 		private void RefeshSkill(EquipInfo info)
