@@ -81,16 +81,16 @@ namespace SydaTia.Game{
 			m_Moving = true;
 			// Kills a running tween so an earlier callback cannot clear the moving flag too soon.
 			transform.DOKill ();
-			float endPoint = transform.position.y;
-			float startPoint = 10;
+			float startPoint = transform.position.y;
+			float endPoint = 10;
 			Ease ease = Ease.InSine;
 			if (!isOut) {
-				endPoint = -10;
-				startPoint = 0;
+				startPoint = -10;
+				endPoint = 0;
 				ease = Ease.OutSine;
 			}
-			transform.localPosition =  new Vector3(0, endPoint, transform.localPosition.z);
-			transform.DOMoveY (startPoint, duration).SetEase (ease).OnComplete (delegate() {
+			transform.localPosition =  new Vector3(0, startPoint, transform.localPosition.z);
+			transform.DOMoveY (endPoint, duration).SetEase (ease).OnComplete (delegate() {
 				m_Moving = false;
 				if (callback != null) {
 					callback ();

@@ -15,14 +15,14 @@ namespace SydaTia.Game
 		private CompassPanel m_Panel;
 		void Start()
 		{
-			m_BtnUnlock.onClick.AddListener(OnClockUnlock);
+			m_BtnUnlock.onClick.AddListener(OnClickUnlock);
 		}
 		void OnDestroy()
 		{
 			m_BtnUnlock.onClick.RemoveAllListeners();
 		}
 
-		private void OnClockUnlock()
+		private void OnClickUnlock()
 		{
 			if (m_Data == null)
 				return;

@@ -47,9 +47,9 @@ namespace SydaTia.Game
             string skillEffect = string.Empty;
             for (int i = 0; i < skillIntID.Count; i++)
             {
-                int level = (info == null ? 0 : info.GetSkillValue(skillIntID[i]));
+                int value = (info == null ? 0 : info.GetSkillValue(skillIntID[i]));
                 // SkillBaseList must be at least as long as SkillList, or this throws.
-                skillEffect += string.Format(TDLanguageTable.Get(TDEffectTable.GetData(skillIntID[i]).text), conf.SkillBaseList[i], level) + "\n";
+                skillEffect += string.Format(TDLanguageTable.Get(TDEffectTable.GetData(skillIntID[i]).text), conf.SkillBaseList[i], value) + "\n";
             }
             item.txtDesc.text = skillEffect;
         }

@@ -22,7 +22,7 @@ namespace SydaTia.Game
 
         private EquipInfo m_Info;
 
-        private UpgradeEquipGroup m_EquipPanel;
+        private UpgradeEquipGroup m_EquipGroup;
 
         private AbstractPanel m_Panel;
         #endregion
@@ -52,7 +52,7 @@ namespace SydaTia.Game
             m_Icon.material = mat;
             m_Panel = panel;
             m_Info = info;
-            m_EquipPanel = equip;
+            m_EquipGroup = equip;
             UpdateUI(m_Info);
         }
 
@@ -102,19 +102,19 @@ namespace SydaTia.Game
                 return;
             }
 
-            if(m_EquipPanel.isChooseMode)
+            if(m_EquipGroup.isChooseMode)
             {
                 // In choose mode the chosen card's GameObject name must parse as an int slot
                 // index, or int.Parse throws.
-                TSingleton<EquipMgr>.S.Equip(TSingleton<EquipMgr>.S.GetEquipInfoById(m_EquipPanel.SelectId),
+                TSingleton<EquipMgr>.S.Equip(TSingleton<EquipMgr>.S.GetEquipInfoById(m_EquipGroup.SelectId),
                     int.Parse(this.gameObject.name));
-                m_EquipPanel.ExitChooseMode();
+                m_EquipGroup.ExitChooseMode();
             }
             else
             {
                 // Outside choose mode a click opens the detail panel with this item and the owning
                 // group.
-                TMonoSingleton<UIMgr>.S.OpenPanel(UIID.EquipPanel, m_Info, m_EquipPanel);
+                TMonoSingleton<UIMgr>.S.OpenPanel(UIID.EquipPanel, m_Info, m_EquipGroup);
             }
         }
         #endregion

@@ -32,7 +32,7 @@ namespace SydaTia.Game
 		[SerializeField] private Text m_TxtExp;
 
 		private EquipInfo m_Info;
-		private UpgradeEquipGroup m_EquipPanel;
+		private UpgradeEquipGroup m_EquipGroup;
 		#endregion
 
 		#region Unity period
@@ -52,7 +52,7 @@ namespace SydaTia.Game
 		protected override void OnPanelOpen(params object[] args)
 		{
 			m_Info = (EquipInfo) args[0];
-			m_EquipPanel = (UpgradeEquipGroup) args[1];
+			m_EquipGroup = (UpgradeEquipGroup) args[1];
 			UpdateUI(m_Info);
 		}
 
@@ -162,7 +162,7 @@ namespace SydaTia.Game
 				{
 					// With four items equipped, equipping another puts the group into choose mode
 					// so the player picks a slot to replace.
-					m_EquipPanel.EnterChooseMode(m_Info.id);
+					m_EquipGroup.EnterChooseMode(m_Info.id);
 				}
 			}
 

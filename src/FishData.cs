@@ -26,7 +26,7 @@ namespace SydaTia.Game
 		/// <summary>
 		/// Builds the id map on first call; a duplicate id in the saved list would throw here.
 		/// </summary>
-		public Dictionary<int, FishInfo> CrewMap()
+		public Dictionary<int, FishInfo> FishMap()
 		{
 			if (fishMap == null) {
 				fishMap = new Dictionary<int, FishInfo>();
@@ -44,7 +44,7 @@ namespace SydaTia.Game
 		public bool IsFishUnlockById(int id)
 		{
 			FishInfo fishInfo = null;
-			CrewMap ().TryGetValue (id, out fishInfo);
+			FishMap ().TryGetValue (id, out fishInfo);
 			if (fishInfo != null) {
 				return true;
 			}
@@ -59,7 +59,7 @@ namespace SydaTia.Game
 		public void CatchFish(int id)
 		{
 			FishInfo fishInfo = null;
-			CrewMap ().TryGetValue (id, out fishInfo);
+			FishMap ().TryGetValue (id, out fishInfo);
 			if (fishInfo != null) {
 				fishInfo.AddCatch ();
 			} else {

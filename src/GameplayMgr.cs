@@ -115,7 +115,7 @@ namespace SydaTia.Game
         {
             var time = DataClassHandler<GameData>.data.lastPlayTimeString;
             if (time != "0") {
-                var timeSpan = new DateTime(1970, 1, 1, 0, 0, 0, 0);
+                var epoch = new DateTime(1970, 1, 1, 0, 0, 0, 0);
                 var stampTimeString = GameExtensions.GetTimeStamp();
                 var stampTime = 0L;
                 if (!string.IsNullOrEmpty(stampTimeString)) {
@@ -123,7 +123,7 @@ namespace SydaTia.Game
                     // This overwrites the current-time parse. stampTime ends up as the stored
                     // last-play time, or 0 if it cannot be parsed.
                     long.TryParse(time, out stampTime);
-                    var historyTime = timeSpan.AddMilliseconds(stampTime);
+                    var historyTime = epoch.AddMilliseconds(stampTime);
                     var plusTime = (int)(DateTime.Now - historyTime).TotalMinutes;
                     Log.i(plusTime);
                     if (plusTime > 4) {
