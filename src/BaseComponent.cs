@@ -19,7 +19,7 @@ namespace SydaTia.Game{
 
 		public virtual void Tick(float deltaTime){}
 
-		public virtual void OnDestory(){}
+		public virtual void OnDestroy(){}
 
 		public virtual void OnDrawGizmos(){}
 	}

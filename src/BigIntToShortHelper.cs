@@ -102,9 +102,9 @@ namespace SydaTia.Game
         /// 2500000 / 1000000 this is 2, then 500000 / 10000 = 50, giving "2.50Million". It works
         /// because every scale divides evenly by 100.
         /// </summary>
-        static string GetString(BigInteger num,BigInteger index,string sympol, string seg="\n")
+        static string GetString(BigInteger num,BigInteger index,string symbol, string seg="\n")
         {
-            return string.Format("{0}.{1:D2}{2}{3}", num / index, int.Parse((num % index / (index / 100)).ToString()),seg,sympol);
+            return string.Format("{0}.{1:D2}{2}{3}", num / index, int.Parse((num % index / (index / 100)).ToString()),seg,symbol);
         }
     }
 }

@@ -97,7 +97,7 @@ namespace SydaTia.Game
 			}
 		}
 
-		protected override void OnDesotrySelf()
+		protected override void OnDestroySelf()
 		{
 			// The warning is stopped before evade is cleared, otherwise its next tick would add
 			// evade back.
@@ -109,7 +109,7 @@ namespace SydaTia.Game
 			AddFishFocus(false);
 			TMonoSingleton<EffectControl>.S.ShowWaterNoise(false,1f);
 			UnBindHpSlider();
-			base.OnDesotrySelf();
+			base.OnDestroySelf();
 		}
 
 		protected override void DisposeGC()

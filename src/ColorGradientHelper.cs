@@ -8,17 +8,17 @@ namespace SydaTia.Game
 		/// Interpolates evenly between spaced colour stops. With 3 colours, 0.75 gives index 1 and
 		/// halfway to colours[2]. It needs at least 2 colours; with one the step size is infinite.
 		/// </summary>
-		public static Color CalcualteColor(Color[] colors, float precent)
+		public static Color CalculateColor(Color[] colors, float percent)
 		{
 			// Values of 1 and above are clamped to the last colour. Negative values are not
 			// clamped.
-			if (precent >= 1f)
+			if (percent >= 1f)
 			{
 				return colors[colors.Length - 1];
 			}
 
 			var everyRateRange = 1f / (colors.Length - 1);
-			var curIndex = (int)(precent / everyRateRange);
+			var curIndex = (int)(percent / everyRateRange);
 			// Guards against float rounding that would otherwise push curIndex past the last stop.
 			if (curIndex >= colors.Length - 1)
 			{
@@ -26,7 +26,7 @@ namespace SydaTia.Game
 			}
 
 			var curRateStart = everyRateRange * curIndex;
-			var curPercent = (precent - curRateStart) / everyRateRange;
+			var curPercent = (percent - curRateStart) / everyRateRange;
 
 			var curColor = colors[curIndex];
 			var nextColor = colors[curIndex + 1];

@@ -13,7 +13,7 @@ namespace SydaTia.Game
             CrewInfo info = TSingleton<CrewMgr>.S.GetCrewInfoById(conf.id);
             if (conf != null)
             {
-                BigInteger price = FormulaCaculator.CalcFormulaVal(conf.formulald, info == null ? 0 : info.level, conf.PriceFloats);
+                BigInteger price = FormulaCaculator.CalcFormulaVal(conf.formulaId, info == null ? 0 : info.level, conf.PriceFloats);
                 // Gems are charged first; an unowned crew is then acquired, otherwise it gains one
                 // level.
                 if (PlayerInfoMgr.AddGems(new BigInteger(-1) * price))

@@ -31,7 +31,7 @@ namespace SydaTia.Game
             item.gemImage.gameObject.SetActive(isGet);
 
             // The price is charged in gems, using the level, or 0 when the crew is not owned.
-            BigInteger price = FormulaCaculator.CalcFormulaVal(conf.formulald, info == null ? 0 : info.level, conf.PriceFloats);
+            BigInteger price = FormulaCaculator.CalcFormulaVal(conf.formulaId, info == null ? 0 : info.level, conf.PriceFloats);
             bool isMax = false;
             if (info != null)
             { 

@@ -54,26 +54,26 @@ namespace SydaTia.Game
 		}
 
 		/// <summary>
-		/// Acts once only: OnDesotrySelf, then the entity leaves EntityMgr, which disposes it.
+		/// Acts once only: OnDestroySelf, then the entity leaves EntityMgr, which disposes it.
 		/// </summary>
-		public static void DestorySelf(EntityBase entity)
+		public static void DestroySelf(EntityBase entity)
 		{
 			if (entity == null || entity._eEntityState == EntityStateEnum.Destroyed)
 			{
 				return;
 			}
 			entity._eEntityState = EntityStateEnum.Destroyed;
-			entity.OnDesotrySelf();
+			entity.OnDestroySelf();
 			TSingleton<EntityMgr>.S.UnRegisterEntity(entity);
 		}
 
-		protected virtual void OnDesotrySelf()
+		protected virtual void OnDestroySelf()
 		{
 		}
 
 		public void Dispose()
 		{
-			m_Components.ForEach(p => p.OnDestory());
+			m_Components.ForEach(p => p.OnDestroy());
 			m_Components.Clear();
 			DisposeGC();
 		}

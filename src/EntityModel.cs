@@ -28,9 +28,9 @@ namespace SydaTia.Game
 			}
 		}
 
-		public override void OnDestory()
+		public override void OnDestroy()
 		{
-			// Nulls the reference after Destroy, so a second OnDestory call does nothing.
+			// Nulls the reference after Destroy, so a second OnDestroy call does nothing.
 			if (m_ObjModel != null)
 			{
 				Object.Destroy(m_ObjModel);

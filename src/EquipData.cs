@@ -135,10 +135,10 @@ namespace SydaTia.Game
 				// 装备都满了  替换
 				int cid = -1;
 				currentMap.TryGetValue (index, out cid);
-				EquipInfo ceuqip = null;
-				map.TryGetValue (cid, out ceuqip);
-				ceuqip.isEquiped = false;
-				ceuqip.SetDataDirty ();
+				EquipInfo cequip = null;
+				map.TryGetValue (cid, out cequip);
+				cequip.isEquiped = false;
+				cequip.SetDataDirty ();
 			}
 
 			equip.isEquiped = true;

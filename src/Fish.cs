@@ -38,9 +38,9 @@ namespace SydaTia.Game
 			m_Width = 0.35f;
 		}
 
-        protected override void OnDesotrySelf()
+        protected override void OnDestroySelf()
         {
-            base.OnDesotrySelf();
+            base.OnDestroySelf();
 			// The model object goes back to the pool instead of being destroyed.
 			TMonoSingleton<GameObjectPoolMgr>.S.Recycle(m_Model.ObjModel);
 		}

@@ -89,7 +89,7 @@ namespace SydaTia.Game
         {
             m_Creaters.Clear();
             for (var i = m_Items.Count-1; i >= 0; i--) {
-                EntityBase.DestorySelf(m_Items[i]);
+                EntityBase.DestroySelf(m_Items[i]);
             }
             m_Fishs.Clear();
             m_Items.Clear();
@@ -249,7 +249,7 @@ namespace SydaTia.Game
 
         public void RemoveEntity<T>(T entity) where T : EntityInWater
         {
-            EntityBase.DestorySelf(entity);
+            EntityBase.DestroySelf(entity);
             if (entity is Fish) {
                 m_Fishs.Remove(entity as Fish);
             }

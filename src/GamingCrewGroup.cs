@@ -25,7 +25,7 @@ namespace SydaTia
                 TSingleton<EventSystem>.S.Register(EventID.OnGetCrew, RefeshCrew);
             }
 
-            public void BeaforeDestroy()
+            public void BeforeDestroy()
             {
                 TSingleton<EventSystem>.S.UnRegister(EventID.OnGetCrew, RefeshCrew);
             }

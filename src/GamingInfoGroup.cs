@@ -31,7 +31,7 @@ namespace SydaTia
                 OnTaskEventTrigger(0);
             }
 
-            public void BeaforeDestroy()
+            public void BeforeDestroy()
             {
                 TSingleton<EventSystem>.S.UnRegister(EventID.OnTaskEventTrigger, OnTaskEventTrigger);
                 TSingleton<EventSystem>.S.UnRegister(EventID.OnTaskAdd, OnTaskAdd);

@@ -195,8 +195,8 @@ namespace SydaTia.Game
             TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.SwitchLevelComplete, SwitchLevelComplete);
             TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.OnCatchNewFish, OnCatchNewFish);
 
-            m_InfoGroup.BeaforeDestroy();
-            m_CrewGroup.BeaforeDestroy();
+            m_InfoGroup.BeforeDestroy();
+            m_CrewGroup.BeforeDestroy();
         }
 
         void OnClickUpgrade()

@@ -26,11 +26,11 @@ namespace SydaTia.Game
 		{
 			m_Model.modelAnim.PlayFishAnim ();
 			// Creates fish id 1 at the cat's fish bone, already caught.
-			Fish fish = TMonoSingleton<FishMgr>.S.CreateFish (1, GetFishNoodPos (), Vector3.zero);
+			Fish fish = TMonoSingleton<FishMgr>.S.CreateFish (1, GetFishNodePos (), Vector3.zero);
 			fish.OnCatched (true, 0.3f);
 		}
 
-		public Vector3 GetFishNoodPos()
+		public Vector3 GetFishNodePos()
 		{
 			return m_Model.modelAnim.GetFishNodePos ();
 		}

@@ -24,14 +24,14 @@ namespace SydaTia.Game {
         public static void Parse(byte[] fileData) {
             m_DataCache.Clear();
             m_DataList.Clear();
-            DataStreamReader readre = new DataStreamReader(fileData);
-            int rows = readre.GetRowCount();
+            DataStreamReader reader = new DataStreamReader(fileData);
+            int rows = reader.GetRowCount();
             // Maps each file column to a field slot from GetFieldHeadIndex, so the column order in
             // the file can differ from the slot numbers.
-            int[] indexArray = readre.GetFieldIndex(TDCarrier.GetFieldHeadIndex());
+            int[] indexArray = reader.GetFieldIndex(TDCarrier.GetFieldHeadIndex());
             for (int i = 0; i < rows; i++) {
                 TDCarrier TDCarrierIns = new TDCarrier();
-                TDCarrierIns.ReadRow(readre, indexArray);
+                TDCarrierIns.ReadRow(reader, indexArray);
                 // The row is indexed before Reset runs, so anything Reset derives is filled in on
                 // the same object that is already cached.
                 OnAddRow(TDCarrierIns);

@@ -40,10 +40,10 @@ namespace SydaTia.Game
         {
             get { return m_SkillAddVal; }
         }
-        EInt m_Formulald = 0;
-        public int formulald
+        EInt m_FormulaId = 0;
+        public int formulaId
         {
-            get { return m_Formulald; }
+            get { return m_FormulaId; }
         }
         string m_PriceParam;
         public string priceParam
@@ -113,7 +113,7 @@ namespace SydaTia.Game
                         m_SkillAddVal = dataR.ReadString();
                         break;
                     case 6:
-                        m_Formulald = dataR.ReadInt();
+                        m_FormulaId = dataR.ReadInt();
                         break;
                     case 7:
                         m_PriceParam = dataR.ReadString();

@@ -23,12 +23,12 @@ namespace SydaTia.Game {
         public static void Parse(byte[] fileData) {
             m_DataCache.Clear();
             m_DataList.Clear();
-            DataStreamReader readre = new DataStreamReader(fileData);
-            int rows = readre.GetRowCount();
-            int[] indexArray = readre.GetFieldIndex(TDCrew.GetFieldHeadIndex());
+            DataStreamReader reader = new DataStreamReader(fileData);
+            int rows = reader.GetRowCount();
+            int[] indexArray = reader.GetFieldIndex(TDCrew.GetFieldHeadIndex());
             for (int i = 0; i < rows; i++) {
                 TDCrew TDCrewIns = new TDCrew();
-                TDCrewIns.ReadRow(readre, indexArray);
+                TDCrewIns.ReadRow(reader, indexArray);
                 OnAddRow(TDCrewIns);
 
                 TDCrewIns.Reset();

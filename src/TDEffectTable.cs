@@ -21,12 +21,12 @@ namespace SydaTia.Game {
         public static void Parse(byte[] fileData) {
             m_DataCache.Clear();
             m_DataList.Clear();
-            DataStreamReader readre = new DataStreamReader(fileData);
-            int rows = readre.GetRowCount();
-            int[] indexArray = readre.GetFieldIndex(TDEffect.GetFieldHeadIndex());
+            DataStreamReader reader = new DataStreamReader(fileData);
+            int rows = reader.GetRowCount();
+            int[] indexArray = reader.GetFieldIndex(TDEffect.GetFieldHeadIndex());
             for (int i = 0; i < rows; i++) {
                 TDEffect TDEffectIns = new TDEffect();
-                TDEffectIns.ReadRow(readre, indexArray);
+                TDEffectIns.ReadRow(reader, indexArray);
                 OnAddRow(TDEffectIns);
 
                 TDEffectIns.Reset();

@@ -40,9 +40,9 @@ namespace SydaTia.Game {
         public string skillAddVal{
         	get{return m_SkillAddVal;}
         }
-        EInt m_Formulald = 0;
-        public int formulald{
-        	get{return m_Formulald;}
+        EInt m_FormulaId = 0;
+        public int formulaId{
+        	get{return m_FormulaId;}
         }
         string m_PriceParam;
         public string priceParam{
@@ -146,7 +146,7 @@ namespace SydaTia.Game {
                         m_SkillAddVal = dataR.ReadString ();
                         break;
                     case 8:
-                        m_Formulald = dataR.ReadInt ();
+                        m_FormulaId = dataR.ReadInt ();
                         break;
                     case 9:
                         m_PriceParam = dataR.ReadString ();

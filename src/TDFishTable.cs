@@ -71,12 +71,12 @@ namespace SydaTia.Game {
             commonList.Clear();
             rareList.Clear();
             epicList.Clear();
-            DataStreamReader readre = new DataStreamReader(fileData);
-            int rows = readre.GetRowCount();
-            int[] indexArray = readre.GetFieldIndex(TDFish.GetFieldHeadIndex());
+            DataStreamReader reader = new DataStreamReader(fileData);
+            int rows = reader.GetRowCount();
+            int[] indexArray = reader.GetFieldIndex(TDFish.GetFieldHeadIndex());
             for (int i = 0; i < rows; i++) {
                 TDFish TDFishIns = new TDFish();
-                TDFishIns.ReadRow(readre, indexArray);
+                TDFishIns.ReadRow(reader, indexArray);
                 OnAddRow(TDFishIns);
 
                 TDFishIns.Reset();

@@ -22,12 +22,12 @@ namespace SydaTia.Game {
         public static void Parse(byte[] fileData) {
             m_DataCache.Clear();
             m_DataList.Clear();
-            DataStreamReader readre = new DataStreamReader(fileData);
-            int rows = readre.GetRowCount();
-            int[] indexArray = readre.GetFieldIndex(TDMap.GetFieldHeadIndex());
+            DataStreamReader reader = new DataStreamReader(fileData);
+            int rows = reader.GetRowCount();
+            int[] indexArray = reader.GetFieldIndex(TDMap.GetFieldHeadIndex());
             for (int i = 0; i < rows; i++) {
                 TDMap TDMapIns = new TDMap();
-                TDMapIns.ReadRow(readre, indexArray);
+                TDMapIns.ReadRow(reader, indexArray);
                 OnAddRow(TDMapIns);
 
                 TDMapIns.Reset();

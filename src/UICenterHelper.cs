@@ -45,8 +45,8 @@ namespace SydaTia.Game
 		public static void CenterTextWithText (Text textOne, Text textTwo, float offset)
 		{
 			var minusOne = textOne.preferredWidth;
-			var minustTwo = textTwo.preferredWidth;
-			var totalPath = minusOne + minustTwo + offset;
+			var minusTwo = textTwo.preferredWidth;
+			var totalPath = minusOne + minusTwo + offset;
 			var startPos = -totalPath * 0.5f;
 
 			//设置textOne的相对位置
