@@ -58,7 +58,7 @@ namespace SydaTia.Game
 		{
 			m_Model.modelAnim.LevelUp ();
 			// Table rows start at 1, so level n uses row n + 1.
-			TDCarrier tdCarrier = TDCarrierTable.GetData ((int)DataClassHandler<GameData>.data.coreData.coreLvl + 1);
+			TDCarrier tdCarrier = TDCarrierTable.GetData (DataClassHandler<GameData>.data.coreData.coreLvl + 1);
 			if (tdCarrier != null) {
 				// carrierPos holds x,y,z,rotation; at least four values are needed.
 				List<float> pos = Helper.String2ListFloat (tdCarrier.carrierPos, ",");

@@ -65,7 +65,7 @@ namespace SydaTia.Game
 		/// </summary>
 		public void LevelUp()
 		{
-			m_Level = (int)DataClassHandler<GameData>.data.coreData.coreLvl;
+			m_Level = DataClassHandler<GameData>.data.coreData.coreLvl;
 			m_Level = Mathf.Clamp (m_Level, 0, TDCarrierTable.count - 1);
 			LoadBoatAnim (m_Level);
 			PlayLevelUpEffect ();

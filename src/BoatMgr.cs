@@ -34,7 +34,7 @@ namespace SydaTia.Game{
 			// One crew catch every 5 seconds.
 			m_creaters.Add (new AutoFishCreater(5));
 			m_Moving = false;
-			m_boat = new Boat (loader, (int)DataClassHandler<GameData>.data.coreData.coreLvl);
+			m_boat = new Boat (loader, DataClassHandler<GameData>.data.coreData.coreLvl);
 		}
 
 		public void LevelUp()

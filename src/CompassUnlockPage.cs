@@ -27,8 +27,7 @@ namespace SydaTia.Game
 			if (m_Data == null)
 				return;
 
-			// The unlock price is cast to long before it is negated and charged.
-			if(PlayerInfoMgr.AddCoins(-(new BigInteger((long)m_Data.unlock))))
+			if(PlayerInfoMgr.AddCoins(-(new BigInteger(m_Data.unlock))))
             {
                 TSingleton<LevelMgr>.S.SwitchLevel();
                 TMonoSingleton<UIMgr>.S.ClosePanelAsUIID<UIID>(UIID.CompassPanel);

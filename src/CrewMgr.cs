@@ -58,7 +58,7 @@ namespace SydaTia.Game
 
         public bool IsCrewExist(int id)
         {
-            var info = new CrewInfo();
+            CrewInfo info;
             m_Data.CrewMap().TryGetValue(id, out info);
             if (info != null)
             {

@@ -118,7 +118,7 @@ namespace SydaTia.Game
 			// level-up button checks for 1 or more. At level 5 and above nothing is needed any
 			// more, and the bar stays empty so the item levels no further.
 			int needPiece = TSingleton<EquipMgr>.S.GetNeedPieceByLevel(info.level);
-			m_SldExp.value = needPiece == 0 ? 0f : (float) info.ownPiece / (float) needPiece;
+			m_SldExp.value = needPiece == 0 ? 0f : (float) info.ownPiece / needPiece;
 			m_TxtExp.text = $"{info.ownPiece}/{needPiece}";
 		}
 

@@ -13,7 +13,7 @@ namespace SydaTia.Game
 			m_Data = TDFishTable.GetData(id);
 
 			m_Model = AddComponent<FishModel>(new FishModel(loader));
-			((m_Model as FishModel)).LoadModelObject(prefeb,m_Data,pos);
+			(m_Model as FishModel).LoadModelObject(prefeb,m_Data,pos);
 
 			m_Move = AddComponent<InWaterMove>(new InWaterMove(m_Model.ObjModel));
 			m_Move.LoadMove(endpos, InWaterMoveType.Line);
@@ -57,7 +57,7 @@ namespace SydaTia.Game
 			// needface and dur go only to FishMgr.GetFish; the splash always uses fixed arguments.
 			base.OnCatched(true, 0.3f);
 			m_Move.EnableAutoRotate(false);
-			((m_Model as FishModel)).modelRenderer.OnGetFish();
+			(m_Model as FishModel).modelRenderer.OnGetFish();
 			TMonoSingleton<FishMgr>.S.GetFish(this,needface,dur);
 			WorldUIPanel.S.CreateScoreText(m_Model.TrsModel, m_Data.fishValue);
 		}

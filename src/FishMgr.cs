@@ -143,10 +143,7 @@ namespace SydaTia.Game
                 vEnd.x = -3.5f - offset;
                 vEnd.y = RandomHelper.Range(-7.2f, 7.2f);
             }
-            Vector3 startpos = vStart;
-            Vector3 endpos = vEnd;
-            var result = new Vector3[] { startpos, endpos };
-            return result;
+            return new Vector3[] { vStart, vEnd };
         }
 
         /// <summary>
@@ -233,9 +230,6 @@ namespace SydaTia.Game
                 var tmpFishModel = fish.modelCtrl as FishModel;
                 tmpFishModel.modelRenderer.FaceToDir(dirToBoat);
             }
-
-            var dis = Vector3.Distance(fishpos, boatpos);
-            dis = dis / 3f;
 
             fish.modelCtrl.TrsModel.DOScaleX(0, time).SetEase(Ease.InCirc);
             fish.modelCtrl.TrsModel.DOScaleY(0.3f, time).SetEase(Ease.InCirc);

@@ -24,7 +24,7 @@ namespace SydaTia.Game
         /// </summary>
         public void Refesh(int now)
         {
-            m_Slider.value = (float)now / (float)m_Max;
+            m_Slider.value = (float)now / m_Max;
         }
     }
 }

@@ -35,13 +35,13 @@ namespace SydaTia.Game
             txtName.text = "Big Piles of Free Cash!";
             // The reward is 500 × (core level + 1), so level 2 shows $1500. OnBoxClaim pays by the
             // same formula.
-            txtVal.text = string.Format("${0}", 500 * ((int)DataClassHandler<GameData>.data.coreData.coreLvl + 1));
+            txtVal.text = string.Format("${0}", 500 * (DataClassHandler<GameData>.data.coreData.coreLvl + 1));
         }
 
         public void OnBoxClaim()
         {
             btnClaim.interactable = false;
-            PlayerInfoMgr.AddCoins(500 * ((int)DataClassHandler<GameData>.data.coreData.coreLvl + 1));
+            PlayerInfoMgr.AddCoins(500 * (DataClassHandler<GameData>.data.coreData.coreLvl + 1));
             if(m_BoxObj != null)
             {
                 // Tells listeners which box object was claimed.

@@ -14,7 +14,7 @@ namespace SydaTia.Game
         {
             // Progress is the current core level, so it counts levels reached before the task
             // existed.
-            m_Data.current = (int)DataClassHandler<GameData>.data.coreData.coreLvl;
+            m_Data.current = DataClassHandler<GameData>.data.coreData.coreLvl;
         }
 
         protected override void OnEventTrigger(int key, params object[] param)

@@ -76,7 +76,7 @@ namespace SydaTia.Game
         public TDUpgradeData GetCanUpgradeHandler()
         {
 
-            var handlers = TSingleton<UpgradeHandlerMgr>.S.GetHandlersFromLimit(1, (int)DataClassHandler<GameData>.data.coreData.coreLvl);
+            var handlers = TSingleton<UpgradeHandlerMgr>.S.GetHandlersFromLimit(1, DataClassHandler<GameData>.data.coreData.coreLvl);
             if (handlers != null)
             {
                 foreach (var handler in handlers)

@@ -208,9 +208,9 @@ namespace SydaTia.Game
 		{
 			// Buying is possible only while a next row exists; the price is read from the row two
 			// above the current level.
-			if((int) DataClassHandler<GameData>.data.coreData.coreLvl + 1 < TDCarrierTable.count)
+			if(DataClassHandler<GameData>.data.coreData.coreLvl + 1 < TDCarrierTable.count)
 			{
-				BigInteger price = new BigInteger(TDCarrierTable.GetData((int) DataClassHandler<GameData>.data.coreData.coreLvl + 2).unlock);
+				BigInteger price = new BigInteger(TDCarrierTable.GetData(DataClassHandler<GameData>.data.coreData.coreLvl + 2).unlock);
 
 				// AddCoins with a negative amount acts as the charge; the level only rises when it
 				// succeeds.

@@ -57,7 +57,7 @@ namespace SydaTia.Game
 			if(m_StateId == 1)
 			{
 				List<UpgradeHandler> upgrade = TSingleton<UpgradeHandlerMgr>.S.GetHandlersFromLimit(m_StateId,
-					(int)DataClassHandler<GameData>.data.coreData.coreLvl);
+					DataClassHandler<GameData>.data.coreData.coreLvl);
 
 				if(upgrade != null)
 				{
@@ -78,7 +78,7 @@ namespace SydaTia.Game
 			if(m_StateId == 1)
 			{
 				List<UpgradeHandler> upgrade = TSingleton<UpgradeHandlerMgr>.S.GetHandlersFromLimit(m_StateId,
-					(int)DataClassHandler<GameData>.data.coreData.coreLvl);
+					DataClassHandler<GameData>.data.coreData.coreLvl);
 
 				if(upgrade != null)
 				{
@@ -103,7 +103,7 @@ namespace SydaTia.Game
 			if(m_StateId == 1)
 			{
 				List<UpgradeHandler> upgrade =
-					TSingleton<UpgradeHandlerMgr>.S.GetHandlersFromLimit(m_StateId, (int)DataClassHandler<GameData>.data.coreData.coreLvl);
+					TSingleton<UpgradeHandlerMgr>.S.GetHandlersFromLimit(m_StateId, DataClassHandler<GameData>.data.coreData.coreLvl);
 
 				if(upgrade != null)
 				{
