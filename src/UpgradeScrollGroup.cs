@@ -54,7 +54,7 @@ namespace SydaTia.Game
 
 			// Boat rows are limited by the current core level, so the count grows as the core is
 			// upgraded.
-			if(m_StateId == 1)
+			if(m_StateId == (int) UpgradePanel.UpgradeState.Boat)
 			{
 				List<UpgradeHandler> upgrade = TSingleton<UpgradeHandlerMgr>.S.GetHandlersFromLimit(m_StateId,
 					DataClassHandler<GameData>.data.coreData.coreLvl);
@@ -75,7 +75,7 @@ namespace SydaTia.Game
 
 		private void OnCellRenderer(Transform root, int index)
 		{
-			if(m_StateId == 1)
+			if(m_StateId == (int) UpgradePanel.UpgradeState.Boat)
 			{
 				List<UpgradeHandler> upgrade = TSingleton<UpgradeHandlerMgr>.S.GetHandlersFromLimit(m_StateId,
 					DataClassHandler<GameData>.data.coreData.coreLvl);
@@ -100,7 +100,7 @@ namespace SydaTia.Game
 		/// </summary>
 		private void OnRefeshList(int key, params System.Object[] param)
 		{
-			if(m_StateId == 1)
+			if(m_StateId == (int) UpgradePanel.UpgradeState.Boat)
 			{
 				List<UpgradeHandler> upgrade =
 					TSingleton<UpgradeHandlerMgr>.S.GetHandlersFromLimit(m_StateId, DataClassHandler<GameData>.data.coreData.coreLvl);
